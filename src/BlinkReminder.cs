@@ -76,9 +76,9 @@ namespace Friendeye
                 return;
             }
 
-            // The direction flips only when the top panel height equals half the screen height
-            // exactly.
-            if (pnlTop.Height == m_BlinkPanelHeight)
+            // The direction flips once the top panel reaches half the screen height, which a step
+            // of 48 pixels may pass.
+            if (pnlTop.Height >= m_BlinkPanelHeight)
             {
                 m_AnimationDirection = -1;
             }

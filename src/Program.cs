@@ -22,6 +22,7 @@ namespace Friendeye
             mp_Filter = new Filter();
             mp_Options = new Options();
             mp_BlinkReminder = new BlinkReminder();
+            mp_BlinkReminder.Show();
 
             // The filter form runs the message loop. The options form is shown and hidden through
             // mp_Options.
