@@ -435,7 +435,7 @@ namespace Friendeye
                 AlwaysBringFilterToTop = false;
                 FilterClickThrough = true;
 
-                FilterOpacity = 0;
+                SetOpacity(0);
             }
         }
 
