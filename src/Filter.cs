@@ -344,11 +344,7 @@ namespace Friendeye
         {
             TopMost = true;
             m_TopMostTimer.Start();
-           
 
-            KeyboardHook.StopHook();
-
-            
             Program.mp_Options.Hide();
         }
         #endregion
