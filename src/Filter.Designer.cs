@@ -45,6 +45,7 @@ namespace Friendeye
             this.TopMost = true;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Filter_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Filter_FormClosed);
             this.Click += new System.EventHandler(this.Filter_Click);
             this.ResumeLayout(false);
 

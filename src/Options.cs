@@ -52,10 +52,10 @@ namespace Friendeye
         { set { SetOpacity(_o2b(value)); } }
         int m_InitialStyle;
 
-        private int _b2o(byte p_b) { return (100 * p_b) / 255; }
+        private int _b2o(byte p_b) { return (100 * p_b + 127) / 255; }
         /// <summary>
-        /// Clamps to 0..100, then scales down with truncation: 50% gives 127, and _b2o(127) gives
-        /// 49, so a round trip can lose a point.
+        /// Clamps to 0..100, then scales down with truncation: 50% gives 127. _b2o rounds, so
+        /// _b2o(127) gives 50 and a percentage comes back as it was picked.
         /// </summary>
         private byte _o2b(int p_o) { if (p_o < 0) p_o = 0; if (p_o > 100) p_o = 100; return (byte)((255 * p_o) / 100); }
 
