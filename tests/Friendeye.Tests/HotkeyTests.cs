@@ -62,7 +62,7 @@ namespace Friendeye.Tests
                 int seen = 0;
                 HookProc otherProgram = (code, wParam, lParam) => { seen++; return IntPtr.Zero; };
                 KeyboardHook.StopHook();
-                IntPtr other = SetWindowsHookEx(13, otherProgram, IntPtr.Zero, 0);
+                IntPtr other = SetWindowsHookEx(13 /* WH_KEYBOARD_LL */, otherProgram, IntPtr.Zero, 0);
                 KeyboardHook.StartHook();
                 try
                 {
