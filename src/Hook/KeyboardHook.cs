@@ -82,14 +82,15 @@ namespace Friendeye.Hook
         {
             ModifierKeys _Keys = 0;
 
-            foreach (string _Name in p_Keys.Split('+'))
+            foreach (string _Part in p_Keys.Split('+'))
             {
-                if (!Enum.IsDefined(typeof(ModifierKeys), _Name.Trim()))
+                string _Name = _Part.Trim();
+                if (!Enum.IsDefined(typeof(ModifierKeys), _Name))
                 {
                     throw new ArgumentException("Unknown modifier key: " + _Name, "p_Keys");
                 }
 
-                _Keys |= (ModifierKeys)Enum.Parse(typeof(ModifierKeys), _Name.Trim());
+                _Keys |= (ModifierKeys)Enum.Parse(typeof(ModifierKeys), _Name);
             }
 
             return _Keys;
