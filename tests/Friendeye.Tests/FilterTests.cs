@@ -26,7 +26,7 @@ namespace Friendeye.Tests
                 Assert.IsTrue(TrayShows(Properties.Resources.eye_off));
 
                 ClickTray(MouseButtons.Right);
-                Assert.IsFalse(Field<Timer>(Program.mp_Filter, "m_FadeTimer").Enabled);
+                Assert.IsFalse(Fading);
             });
         }
 

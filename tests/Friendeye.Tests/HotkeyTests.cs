@@ -25,7 +25,7 @@ namespace Friendeye.Tests
                 Assert.AreEqual(80, Program.mp_Filter.FilterOpacity);
 
                 Press(Keys.F12, Keys.ControlKey);
-                Assert.IsFalse(Field<Timer>(Program.mp_Filter, "m_FadeTimer").Enabled);
+                Assert.IsFalse(Fading);
 
                 Press(Keys.F12);
                 Assert.IsTrue(FadeEnds(false));

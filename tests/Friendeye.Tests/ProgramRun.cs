@@ -126,12 +126,17 @@ namespace Friendeye.Tests
             foreach (Keys modifier in p_Modifiers) { keybd_event((byte)modifier, 0, 2, UIntPtr.Zero); }
         }
 
+        public static bool Fading
+        {
+            get { return Field<System.Windows.Forms.Timer>(Program.mp_Filter, "m_FadeTimer").Enabled; }
+        }
+
         /// <summary>
         /// Pumps until the fade in progress has ended and the on/off state is saved.
         /// </summary>
         public static bool FadeEnds(bool p_FilterOn)
         {
-            return PumpUntil(() => Properties.Settings.Default.FilterOn == p_FilterOn && !Field<System.Windows.Forms.Timer>(Program.mp_Filter, "m_FadeTimer").Enabled);
+            return PumpUntil(() => Properties.Settings.Default.FilterOn == p_FilterOn && !Fading);
         }
     }
 }
