@@ -358,19 +358,19 @@ namespace Friendeye
         {
             // Keeps the byte from wrapping past 255. At 250 a step of 10 is refused, so the
             // highest reachable alpha depends on the starting point.
-            if (Program.mp_Filter.FilterOpacity <= (255 - p_IncreaseValue))
+            if (FilterOpacityProperty <= (255 - p_IncreaseValue))
             {
-                Program.mp_Filter.FilterOpacity += p_IncreaseValue;
+                Program.mp_Filter.FilterOpacity = (byte)(FilterOpacityProperty + p_IncreaseValue);
             }
         }
 
         public void DecreaseOpacity(byte p_DecreaseValue)
         {
-            // Refuses a step larger than the current alpha, so the value never wraps below 0. At
+            // Refuses a step larger than the saved strength, so the value never wraps below 0. At
             // 5, a step of 10 leaves it at 5.
-            if (Program.mp_Filter.FilterOpacity >= p_DecreaseValue)
+            if (FilterOpacityProperty >= p_DecreaseValue)
             {
-                Program.mp_Filter.FilterOpacity -= p_DecreaseValue;
+                Program.mp_Filter.FilterOpacity = (byte)(FilterOpacityProperty - p_DecreaseValue);
             }
         }
 
@@ -563,7 +563,8 @@ namespace Friendeye
         {
             ProcessMessage(m_Message);
 
-            FilterOnProperty = false;
+            // Quitting fades out too, but the on state is kept for the next start.
+            if (m_Message.mp_Message != Messages.Exit) { FilterOnProperty = false; }
         }
 
         private void m_FadeTimer_Tick(object sender, EventArgs e)
@@ -614,7 +615,7 @@ namespace Friendeye
 
                 case -1: // Less Than (Fading in)
                     mp_CurrentFadeOpacity += FadeInSpeedProperty;
-                    if ((mp_CurrentFadeOpacity + FadeOutSpeedProperty) >= mp_TargetFadeOpacity)
+                    if ((mp_CurrentFadeOpacity + FadeInSpeedProperty) >= mp_TargetFadeOpacity)
                     {
                         mp_CurrentFadeOpacity = mp_TargetFadeOpacity;
                     }

@@ -81,7 +81,7 @@ namespace Friendeye.Tests
         }
 
         [Test]
-        public void QuitFadesOutHidesTrayIconSavesOffAndEndsProgram()
+        public void QuitFadesOutHidesTrayIconKeepsOnStateForNextStartAndEndsProgram()
         {
             Start(true, 80, () =>
             {
@@ -93,7 +93,7 @@ namespace Friendeye.Tests
                 Assert.IsTrue(PumpUntil(() => Program.mp_Filter.IsDisposed));
                 Assert.AreEqual(0, Alpha(filter));
                 Assert.IsFalse(trayIcon.Visible);
-                Assert.IsFalse(Properties.Settings.Default.FilterOn);
+                Assert.IsTrue(Properties.Settings.Default.FilterOn);
             });
         }
 
