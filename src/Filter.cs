@@ -360,7 +360,7 @@ namespace Friendeye
             // highest reachable alpha depends on the starting point.
             if (FilterOpacityProperty <= (255 - p_IncreaseValue))
             {
-                Program.mp_Filter.FilterOpacity = (byte)(FilterOpacityProperty + p_IncreaseValue);
+                FilterOpacity = (byte)(FilterOpacityProperty + p_IncreaseValue);
             }
         }
 
@@ -370,7 +370,7 @@ namespace Friendeye
             // 5, a step of 10 leaves it at 5.
             if (FilterOpacityProperty >= p_DecreaseValue)
             {
-                Program.mp_Filter.FilterOpacity = (byte)(FilterOpacityProperty - p_DecreaseValue);
+                FilterOpacity = (byte)(FilterOpacityProperty - p_DecreaseValue);
             }
         }
 
@@ -397,9 +397,7 @@ namespace Friendeye
             if (p_o < 0) { p_o = 0; }
             if (p_o > 100) { p_o = 100; }
 
-            byte b = byte.Parse(Math.Ceiling((double) 255 * p_o / 100).ToString());
-
-            return b;
+            return (byte)Math.Ceiling((double) 255 * p_o / 100);
         }
 
         /// <summary>

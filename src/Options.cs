@@ -59,8 +59,8 @@ namespace Friendeye
         /// </summary>
         private byte _o2b(int p_o) { if (p_o < 0) p_o = 0; if (p_o > 100) p_o = 100; return (byte)((255 * p_o) / 100); }
 
-        private void SetOpacity(byte p_Opacity) { SetLayeredWindowAttributes(this.Handle, 0x0, (byte)(p_Opacity), (uint)LWA_ALPHA); }
-        private void SetOpacity(int p_Opacity) { SetLayeredWindowAttributes(this.Handle, 0x0, (byte)_o2b(p_Opacity), (uint)LWA_ALPHA); }
+        private void SetOpacity(byte p_Opacity) { SetLayeredWindowAttributes(this.Handle, 0x0, p_Opacity, LWA_ALPHA); }
+        private void SetOpacity(int p_Opacity) { SetLayeredWindowAttributes(this.Handle, 0x0, _o2b(p_Opacity), LWA_ALPHA); }
 
         public Options()
         {
