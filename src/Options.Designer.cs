@@ -16,7 +16,7 @@ namespace Friendeye
         private void InitializeComponent()
         {
             this.btCloseOptions = new System.Windows.Forms.Button();
-            this.domainUpDown1 = new System.Windows.Forms.DomainUpDown();
+            this.udOpacity = new System.Windows.Forms.DomainUpDown();
             this.btQuit = new System.Windows.Forms.Button();
             this.trackBar1 = new System.Windows.Forms.TrackBar();
             this.rbColorBlack = new System.Windows.Forms.RadioButton();
@@ -42,18 +42,18 @@ namespace Friendeye
             this.btCloseOptions.UseVisualStyleBackColor = true;
             this.btCloseOptions.Click += new System.EventHandler(this.btCloseOptions_Click);
             // 
-            // domainUpDown1
+            // udOpacity
             // 
-            this.domainUpDown1.BackColor = System.Drawing.Color.Gray;
-            this.domainUpDown1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.domainUpDown1.Location = new System.Drawing.Point(69, 103);
-            this.domainUpDown1.Name = "domainUpDown1";
-            this.domainUpDown1.Size = new System.Drawing.Size(120, 25);
-            this.domainUpDown1.TabIndex = 1;
-            this.domainUpDown1.Text = "domainUpDown1";
-            this.domainUpDown1.MouseEnter += new System.EventHandler(this.domainUpDown1_MouseEnter);
-            this.domainUpDown1.MouseLeave += new System.EventHandler(this.domainUpDown1_MouseLeave);
-            this.domainUpDown1.TextChanged += new System.EventHandler(this.domainUpDown1_TextChanged);
+            this.udOpacity.BackColor = System.Drawing.Color.Gray;
+            this.udOpacity.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.udOpacity.Location = new System.Drawing.Point(69, 103);
+            this.udOpacity.Name = "udOpacity";
+            this.udOpacity.Size = new System.Drawing.Size(120, 25);
+            this.udOpacity.TabIndex = 1;
+            this.udOpacity.Text = "domainUpDown1";
+            this.udOpacity.MouseEnter += new System.EventHandler(this.udOpacity_MouseEnter);
+            this.udOpacity.MouseLeave += new System.EventHandler(this.udOpacity_MouseLeave);
+            this.udOpacity.TextChanged += new System.EventHandler(this.udOpacity_TextChanged);
             // 
             // btQuit
             // 
@@ -141,7 +141,7 @@ namespace Friendeye
             this.Controls.Add(this.rbColorBlack);
             this.Controls.Add(this.trackBar1);
             this.Controls.Add(this.btQuit);
-            this.Controls.Add(this.domainUpDown1);
+            this.Controls.Add(this.udOpacity);
             this.Controls.Add(this.btCloseOptions);
             this.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ForeColor = System.Drawing.Color.White;
@@ -160,7 +160,7 @@ namespace Friendeye
         }
 
         private System.Windows.Forms.Button btCloseOptions;
-        private System.Windows.Forms.DomainUpDown domainUpDown1;
+        private System.Windows.Forms.DomainUpDown udOpacity;
         private System.Windows.Forms.Button btQuit;
         private System.Windows.Forms.TrackBar trackBar1;
         private System.Windows.Forms.RadioButton rbColorBlack;

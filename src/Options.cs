@@ -108,32 +108,32 @@ namespace Friendeye
 
         private void Options_Load(object sender, EventArgs e)
         {
-            domainUpDown1.Items.Clear();
+            udOpacity.Items.Clear();
             for (int pi = 0; pi <= 100; pi++)
             {
-                domainUpDown1.Items.Add(pi);
+                udOpacity.Items.Add(pi);
             }
             // Reversed in place so index 0 holds 100 and the highest value appears first.
-            domainUpDown1.Items.Reverse();
+            udOpacity.Items.Reverse();
 
             int t_optionOpacityPercent = _b2o(Properties.Settings.Default.FilterOpacity);
 
             // Items run from 100 down to 0, so the index is 100 minus the percentage: 30% gives
             // 101 - 31 = 70, which holds 30.
-            domainUpDown1.SelectedIndex = domainUpDown1.Items.Count - (t_optionOpacityPercent + 1);
+            udOpacity.SelectedIndex = udOpacity.Items.Count - (t_optionOpacityPercent + 1);
 
             m_OptionsLoaded = true;
         }
 
-        private void domainUpDown1_TextChanged(object sender, EventArgs e)
+        private void udOpacity_TextChanged(object sender, EventArgs e)
         {
             // Load fills the list and sets SelectedIndex, which raises this event; the flag keeps
             // the saved value from being written back to the filter.
             if (!m_OptionsLoaded) return;
 
-            if (domainUpDown1.Text == string.Empty) return;
+            if (udOpacity.Text == string.Empty) return;
             int v;
-            if (!int.TryParse(domainUpDown1.Text, out v)) return;
+            if (!int.TryParse(udOpacity.Text, out v)) return;
 
             // A value of 0 is not applied, so the filter keeps its previous strength.
             if (v > 0)
@@ -148,12 +148,12 @@ namespace Friendeye
             Program.mp_Filter.Quit();
         }
 
-        private void domainUpDown1_MouseEnter(object sender, EventArgs e)
+        private void udOpacity_MouseEnter(object sender, EventArgs e)
         {
-            domainUpDown1.Focus();
+            udOpacity.Focus();
         }
 
-        private void domainUpDown1_MouseLeave(object sender, EventArgs e)
+        private void udOpacity_MouseLeave(object sender, EventArgs e)
         {
             btCloseOptions.Focus();
         }

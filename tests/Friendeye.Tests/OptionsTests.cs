@@ -10,7 +10,7 @@ namespace Friendeye.Tests
     {
         static DomainUpDown NumberBox(Options p_Options)
         {
-            return Field<DomainUpDown>(p_Options, "domainUpDown1");
+            return Field<DomainUpDown>(p_Options, "udOpacity");
         }
 
         [Test]
