@@ -109,9 +109,9 @@ namespace Friendeye
         private void Options_Load(object sender, EventArgs e)
         {
             udOpacity.Items.Clear();
-            for (int pi = 0; pi <= 100; pi++)
+            for (int percent = 0; percent <= 100; percent++)
             {
-                udOpacity.Items.Add(pi);
+                udOpacity.Items.Add(percent);
             }
             // Reversed in place so index 0 holds 100 and the highest value appears first.
             udOpacity.Items.Reverse();
